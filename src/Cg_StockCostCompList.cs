@@ -142,6 +142,7 @@ namespace ZENLEREX.Client.Cg
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.Cg_StockCostCompList_Load);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Cg_StockCostCompList_KeyDown);
             ((System.ComponentModel.ISupportInitialize) (this.BrowseRowQueryCondition)).EndInit();
             ((System.ComponentModel.ISupportInitialize) (this.gridQuery1)).EndInit();
         }
