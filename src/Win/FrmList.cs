@@ -36,7 +36,7 @@ namespace ZENLEREX.Win.Frm
 		}
 
 		/// <summary>
-		/// 列表样式: the grid's columns.
+		/// 列表样式: the grid's columns, in place of any that it had.
 		/// </summary>
 		public string InputControlsStylesCode
 		{
