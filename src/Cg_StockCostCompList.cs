@@ -157,7 +157,7 @@ namespace ZENLEREX.Client.Cg
 		{
             if (bShowDialog)
 			{
-				Cg_StockCostCompQc frmqc = new Cg_StockCostCompQc();
+				using Cg_StockCostCompQc frmqc = new Cg_StockCostCompQc();
 				frmqc.ShowDialog();
 				// A dialog closed without a valid OK leaves QueryCondition null, so the previous
 				// condition and grid stay as they were.
