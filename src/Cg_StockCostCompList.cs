@@ -66,7 +66,7 @@ namespace ZENLEREX.Client.Cg
             // 
             // gridQuery1
             // 
-            ((System.Windows.Forms.Control) (this.gridQuery1)).Name = "gridQuery1";
+            this.gridQuery1.Name = "gridQuery1";
             this.gridQuery1.Rows.Count = 2;
             // 
             // toolBarBase
@@ -79,8 +79,8 @@ namespace ZENLEREX.Client.Cg
                                                                                             this.toolBarButton4,
                                                                                             this.SysHelpButton,
                                                                                             this.ExitButton});
-            ((System.Windows.Forms.Control) (this.toolBarBase)).Name = "toolBarBase";
-            ((System.Windows.Forms.Control) (this.toolBarBase)).Size = new System.Drawing.Size(1152, 43);
+            this.toolBarBase.Name = "toolBarBase";
+            this.toolBarBase.Size = new System.Drawing.Size(1152, 43);
             this.toolBarBase.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.BaseSettoolBar_ButtonClick);
             // 
             // imageListBase
@@ -89,7 +89,7 @@ namespace ZENLEREX.Client.Cg
             // 
             // TitleBar
             // 
-            ((System.Windows.Forms.Control) (this.TitleBar)).Name = "TitleBar";
+            this.TitleBar.Name = "TitleBar";
             // 
             // RefreshButton
             // 

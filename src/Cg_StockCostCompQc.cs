@@ -51,12 +51,12 @@ namespace ZENLEREX.Client.Cg
 			// 
 			// DefaultButton
 			// 
-			((System.Windows.Forms.Control) (this.DefaultButton)).Name = "DefaultButton";
+			this.DefaultButton.Name = "DefaultButton";
 			this.DefaultButton.Click += new System.EventHandler(this.DefaultButton_Click);
 			// 
 			// OkButton
 			// 
-			((System.Windows.Forms.Control) (this.OkButton)).Name = "OkButton";
+			this.OkButton.Name = "OkButton";
 			this.OkButton.Click += new System.EventHandler(this.OkButton_Click);
 			// 
 			// Cg_StockCostCompQc
